@@ -55,6 +55,7 @@ namespace Listener_Service
                 }
 
                 melbenorEventLog.WriteEntry(msg, eventoMelbeNor);
+                melbenorEventLog.Dispose();
             }
             catch (Exception ex)
             {
