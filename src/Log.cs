@@ -63,7 +63,7 @@ namespace Listener_Service
                 try
                 {
                     StreamWriter sw = new StreamWriter(@"c:\MelbeNorSSL\ErrorListener.txt", true);
-                    sw.WriteLine("Erro ao gravar log!" + ex.Message.ToString());
+                    sw.WriteLine("Erro ao gravar log!" + ex.Message);
                     sw.Close();
                 }
                 catch (Exception ex1)
